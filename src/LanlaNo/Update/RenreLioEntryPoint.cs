@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace LanlaNo.Update
+{
+    static class RenreLioEntryPoint
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main(String[] args)
+        {
+            Application.EnableVisualStyles();
+
+            // The update target defaults to this updater's own file, so a call without arguments
+            // updates the updater itself.
+            String fp = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            // Only the date part is kept, so the time of day never affects the comparison.
+            DateTime c = new System.IO.FileInfo(fp).CreationTime.Date;
+            // A single argument ending in ".exe" in any case names a sibling program to update
+            // instead.
+            if (args.Length == 1 && args[0].ToLower().EndsWith(".exe"))
+            {
+                // The date in c still comes from the updater's own file, not from this one.
+                fp = Path.GetDirectoryName(fp) + Env.a.bs + args[0];
+            }
+    
+            AlvaTorDownload.Go(args, fp, c);
+        }
+    }
+}
