@@ -1,4 +1,4 @@
-namespace IxreBex {
+namespace LanlaNo.Locale.AlvaTorMgd.IxreBex {
     using System.Collections.Generic;
 
     /// <summary>

@@ -1,4 +1,5 @@
 using LanlaNo.Env;
+using AlvaTorEnv = LanlaNo.Env.a;
 using System;
 using System.Diagnostics;
 using System.IO;

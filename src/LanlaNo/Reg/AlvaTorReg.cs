@@ -4,10 +4,8 @@ using Microsoft.Win32;
 using LanlaNo.Error;
 using LanlaNo.Log;
 using LanlaNo.Version;
-using LanlaNo.File;
 using static LanlaNo.path.AlvaTorPath;
 using System.Reflection;
-using LanlaNo.Acad;
 using System.Collections.Generic;
 
 namespace LanlaNo.Reg

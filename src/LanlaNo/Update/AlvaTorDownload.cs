@@ -1,4 +1,5 @@
 using LanlaNo.Env;
+using AlvaTorConst = LanlaNo.Env.a;
 using LanlaNo.Installer;
 using LanlaNo.Installer.Reg;
 using LanlaNo.Locale.AlvaTorMgd;

@@ -107,6 +107,17 @@ namespace LanlaNo.Locale.AlvaTorMgd
     }
 
     /// <summary>
+    /// Short form of Localizer.Localize for dialogs, names and titles
+    /// </summary>
+    public static class L
+    {
+        public static string l(string cmd, int iIndex, List<string> replaceList = null)
+        {
+            return Localizer.Localize(cmd, iIndex, replaceList);
+        }
+    }
+
+    /// <summary>
     /// Defines the values used for resource look-ups
     /// </summary>
     public static class Cmd  // AlvaTorMgd
