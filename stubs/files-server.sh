@@ -49,7 +49,7 @@ cert-sync --quiet --user "$root/files.example.pem"
 grep -q ' files.example$' /etc/hosts || echo '127.0.0.1 files.example' >> /etc/hosts
 
 "$0" stop
-python3 "$here/files_server.py" "$root" "$root/files.example.pem" "$root/files.example.key" &
+python3 "$here/files_server.py" "$root" "$root/files.example.pem" "$root/files.example.key" > "$root/server.log" 2>&1 &
 echo $! > "$pidfile"
 sleep 1
-echo "serving $root as https://files.example (installers log to installers.log beside them)"
+echo "serving $root as https://files.example (requests in $root/server.log)"
