@@ -110,6 +110,7 @@ namespace RenreLio.Tests
             {
                 AlvaTorDownloadCore core = Core(new List<string> { server.Url + "TestInstaller.exe" });
                 AlvaTorLog log = null;
+                Remove("installers.log");
                 try
                 {
                     Assert.Equal(DialogResult.OK, core.ShowDownloadDialog(ref log));

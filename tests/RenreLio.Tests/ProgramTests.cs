@@ -30,7 +30,8 @@ namespace RenreLio.Tests
 
         /// <summary>
         /// A run that reaches the download dialog is cancelled; where https://files.example is
-        /// served here, a file may be done before that.
+        /// served here, a file may be done before that (or its certificate, trusted in the user's
+        /// home, not in the tests' own, gives an error to close).
         /// </summary>
         static void RemoveDownloads(params string[] names)
         {
@@ -98,7 +99,7 @@ namespace RenreLio.Tests
             using (Dialogs dialogs = new Dialogs("OK"))
             {
                 StandIn.Put(app.Path, "LanlaNo__Database.exe", "LanlaNo_App_ACAD2023__Bundle.exe");
-                Go(appData, app.Path, "acad2023");
+                Go(appData, app.Path, "acad2023", "source_/tmp/nothing-here");
                 Assert.Equal(new[] { "LanlaNo__Database.exe", "LanlaNo_App_ACAD2023__Bundle.exe" }, StandIn.Ran(app.Path));
                 Assert.Contains("Die Installationsdateien werden nicht gelöscht.", dialogs.Seen[0]);
             }
@@ -139,7 +140,7 @@ namespace RenreLio.Tests
         {
             using (TempDir app = new TempDir())
             using (TempDir appData = new TempDir())
-            using (new Dialogs("Abbrechen|OK"))
+            using (new Dialogs("Abbrechen|OK|Schließen"))
             {
                 string log = Go(appData, app.Path, "alvator2023", "--get", "--update");
                 Assert.Contains("Return for Download ONLY...", log);
@@ -155,7 +156,7 @@ namespace RenreLio.Tests
         {
             using (TempDir app = new TempDir())
             using (TempDir appData = new TempDir())
-            using (new Dialogs("Abbrechen|OK"))
+            using (new Dialogs("Abbrechen|OK|Schließen"))
             {
                 StandIn.Put(app.Path, "LanlaNo__Database.exe");
                 string log = Go(appData, app.Path, "alvator2023");

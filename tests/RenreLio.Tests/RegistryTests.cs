@@ -182,8 +182,9 @@ namespace RenreLio.Tests
             Assert.Null(new AlvaTorRegistry().ReadTargetPlatformKeys(ref log));
             using (new TestKey(HKCU, @"Software\Autodesk\AutoCAD\R24.3", "CurVer", "ACAD-7101:409"))
             using (new TestKey(HKCU, registry.ALVATOR2024EN()))
+            using (new TestKey(HKCU, registry.AUSTEDU2023()))
             {
-                Assert.Equal(new[] { "ACAD2024", "ALVATOR2024EN" }, new AlvaTorRegistry().ReadTargetPlatformKeys(ref log));
+                Assert.Equal(new[] { "ACAD2024", "AUSTEDU2023", "ALVATOR2024EN" }, new AlvaTorRegistry().ReadTargetPlatformKeys(ref log));
             }
         }
 

@@ -99,7 +99,7 @@ namespace RenreLio.Tests
         public void FixedFoldersRegistryPathsAndPathFormats()
         {
             Assert.Equal("C:\\Program Files\\LanlaNo\\LanlaNo 2023 Education English\\", oem.AUSTEDU2023EN());
-            Assert.Equal("Software\\LanlaNo\\LanlaNo\\R28\\AlvaTorTRL-7101:409", registry.AUSTTRL2024EN());
+            Assert.Equal("Software\\LanlaNo\\LanlaNo\\R28\\AUSTTRL-7101:409", registry.AUSTTRL2024EN());
             Assert.Equal("LanlaNo_2024EN__Installer", install.AlvaTor2024EN);
             Assert.Equal("R" + AlvaTorVersion.asGetThisAlvaTorShortVersion(), a.AlvaTorRVersion);
             Assert.EndsWith("\\LanlaNo\\RenreLio\\", update.ProgrammDataRenreLio);

@@ -257,13 +257,13 @@ namespace LanlaNo.Env
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R27"
-                + "\\AlvaTorEDU-6101:407";
+                + "\\AUSTEDU-6101:407";
         }
         public static string AUSTTRL2023()
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R27"
-                + "\\AlvaTorTRL-6101:407";
+                + "\\AUSTTRL-6101:407";
         }
         public static string ALVATOR2023EN()
         {
@@ -275,20 +275,20 @@ namespace LanlaNo.Env
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R27"
-                + "\\AlvaTorEDU-6101:409";
+                + "\\AUSTEDU-6101:409";
         }
         public static string AUSTTRL2023EN()
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R27"
-                + "\\AlvaTorTRL-6101:409";
+                + "\\AUSTTRL-6101:409";
 
         }
         public static string AUSTV2023()
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R27"
-                + "\\AlvaTorV-6101:407";
+                + "\\AUSTV-6101:407";
         }
         // 2024
         public static string ALVATOR2024()
@@ -301,13 +301,13 @@ namespace LanlaNo.Env
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R28"
-                + "\\AlvaTorEDU-7101:407";
+                + "\\AUSTEDU-7101:407";
         }
         public static string AUSTTRL2024()
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R28"
-                + "\\AlvaTorTRL-7101:407";
+                + "\\AUSTTRL-7101:407";
         }
         public static string ALVATOR2024EN()
         {
@@ -319,13 +319,13 @@ namespace LanlaNo.Env
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R28"
-                + "\\AlvaTorEDU-7101:409";
+                + "\\AUSTEDU-7101:409";
         }
         public static string AUSTTRL2024EN()
         {
             return "Software\\LanlaNo\\LanlaNo"
                 + "\\R28"
-                + "\\AlvaTorTRL-7101:409";
+                + "\\AUSTTRL-7101:409";
         }
     }
     public static class update

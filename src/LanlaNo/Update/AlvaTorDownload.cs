@@ -55,7 +55,7 @@ namespace LanlaNo.Update
 
         static void GetFileRouting(ref AlvaTorDownloadParam param, List<string> downloadList) {
             string path = param.AppPath;
-            if (param.ExtraSourcePath != string.Empty) path = param.ExtraSourcePath;
+            if (param.UseLocalPath) path = param.ExtraSourcePath;
             string[] filePaths = Directory.GetFiles(path, "*.exe");
             int count = 0;
             foreach(string filePath in filePaths) {
@@ -63,7 +63,7 @@ namespace LanlaNo.Update
                 // Without an extra source path, a local exe counts only if its creation date
                 // equals the application date; files in an explicit extra source path are accepted
                 // regardless of date.
-                if (param.ExtraSourcePath != string.Empty || DateTime.Compare(param.AppDate, created) == 0) {
+                if (param.UseLocalPath || DateTime.Compare(param.AppDate, created) == 0) {
                     // A bare file name is replaced by its full path; later matches of the same
                     // name no longer equal the entry, so each slot is filled at most once.
                     if (downloadList.Contains(Path.GetFileName(filePath))) {
