@@ -34,6 +34,7 @@ put ETmaKNnXSua6dLua LanlaNo_2019__{Installer,Update_Bundle}
 put FaWwtdbWxn3vePbr LanlaNo_2020__{Installer,Update_Bundle}
 put GYgkYUANXCRvBTBh LanlaNo_2021__{Installer,Update_Bundle}
 put HGVSJfSnnjMbdqtf LanlaNo_2022__Installer LanlaNo_2022_1__Update_Bundle
+put HENuAGdxeYVDJLHq LanlaNo_2022EN__Installer LanlaNo_2022EN_1__Update_Bundle
 put IZgQShXyjhZTyLfm LanlaNo_2023__{Installer,Update_Bundle}
 put IENWsCfszRZhZwMk LanlaNo_2023EN__{Installer,Update_Bundle}
 put JbsK6qnd48zmyVMg LanlaNo_2024__{Installer,Update_Bundle}

@@ -25,9 +25,7 @@ namespace LanlaNo {
             return thisCulture;
         }
         public static CultureInfo asGetEnglishCulture() {
-            // The name "en-EN" is passed as given; CreateSpecificCulture resolves or rejects it at
-            // runtime.
-            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-EN");
+            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-US");
             return thisCulture;
         }
 
@@ -36,7 +34,7 @@ namespace LanlaNo {
             m_thisCulture = thisCulture;
         }
         public static void asSetCurrentCultureToEn() {
-            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-EN");
+            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-US");
             m_thisCulture = thisCulture;
         }
     }

@@ -3,20 +3,21 @@ using System;
 namespace LanlaNo {
     public static class AlvaTorDate {
         /// <summary>
-        /// Each part reads DateTime.Now again, so a call crossing a second or day boundary can mix
-        /// values; e.g. 20240305_09h-04m-07s, or 20240305_09-04-07 when reduced.
+        /// All parts come from one reading of DateTime.Now; e.g. 20240305_09h-04m-07s, or
+        /// 20240305_09-04-07 when reduced.
         /// </summary>
         public static string asGetDateTimeStamp(bool bReduced = false) {
-            string year = System.DateTime.Now.Year.ToString();
-            string month = System.DateTime.Now.Month.ToString();
+            System.DateTime now = System.DateTime.Now;
+            string year = now.Year.ToString();
+            string month = now.Month.ToString();
             if (month.Length == 1) { month = "0" + month; }
-            string day = System.DateTime.Now.Day.ToString();
+            string day = now.Day.ToString();
             if (day.Length == 1) { day = "0" + day; }
-            string hours = System.DateTime.Now.Hour.ToString();
+            string hours = now.Hour.ToString();
             if (hours.Length == 1) { hours = "0" + hours; }
-            string minutes = System.DateTime.Now.Minute.ToString();
+            string minutes = now.Minute.ToString();
             if (minutes.Length == 1) { minutes = "0" + minutes; }
-            string seconds = System.DateTime.Now.Second.ToString();
+            string seconds = now.Second.ToString();
             if (seconds.Length == 1) { seconds = "0" + seconds; }
             if (bReduced) {
                 return year + month + day + "_" + hours + "-" + minutes + "-" + seconds;
@@ -25,18 +26,19 @@ namespace LanlaNo {
             }
         }
         public static string asGetDateTimeMilliStamp(bool bReduced = false) {
-            string year = System.DateTime.Now.Year.ToString();
-            string month = System.DateTime.Now.Month.ToString();
+            System.DateTime now = System.DateTime.Now;
+            string year = now.Year.ToString();
+            string month = now.Month.ToString();
             if (month.Length == 1) { month = "0" + month; }
-            string day = System.DateTime.Now.Day.ToString();
+            string day = now.Day.ToString();
             if (day.Length == 1) { day = "0" + day; }
-            string hours = System.DateTime.Now.Hour.ToString();
+            string hours = now.Hour.ToString();
             if (hours.Length == 1) { hours = "0" + hours; }
-            string minutes = System.DateTime.Now.Minute.ToString();
+            string minutes = now.Minute.ToString();
             if (minutes.Length == 1) { minutes = "0" + minutes; }
-            string seconds = System.DateTime.Now.Second.ToString();
+            string seconds = now.Second.ToString();
             if (seconds.Length == 1) { seconds = "0" + seconds; }
-            string millies = System.DateTime.Now.Millisecond.ToString();
+            string millies = now.Millisecond.ToString();
             // Pads milliseconds to three digits so stamps sort as text, e.g. 7 becomes 007.
             if (millies.Length == 1) { millies = "00" + millies; }
             else if (millies.Length == 2) { millies = "0" + millies; }
@@ -50,17 +52,18 @@ namespace LanlaNo {
         /// Example result: 2024-03-05_09h-04m-07s.
         /// </summary>
         public static string asGetFullDateStamp() {
+            System.DateTime now = System.DateTime.Now;
             // YYYY-MM-DD_hhh-mmm-sss
-            string year = System.DateTime.Now.Year.ToString();
-            string month = System.DateTime.Now.Month.ToString();
+            string year = now.Year.ToString();
+            string month = now.Month.ToString();
             if (month.Length == 1) { month = "0" + month; }
-            string day = System.DateTime.Now.Day.ToString();
+            string day = now.Day.ToString();
             if (day.Length == 1) { day = "0" + day; }
-            string hours = System.DateTime.Now.Hour.ToString();
+            string hours = now.Hour.ToString();
             if (hours.Length == 1) { hours = "0" + hours; }
-            string minutes = System.DateTime.Now.Minute.ToString();
+            string minutes = now.Minute.ToString();
             if (minutes.Length == 1) { minutes = "0" + minutes; }
-            string seconds = System.DateTime.Now.Second.ToString();
+            string seconds = now.Second.ToString();
             if (seconds.Length == 1) { seconds = "0" + seconds; }
             return year + "-" + month + "-" + day + "_" + hours + "h-" + minutes + "m-" + seconds + "s";
         }
@@ -256,10 +259,11 @@ namespace LanlaNo {
         /// <param name="bAddBraces">adds a {} to the id</param>
         /// <returns></returns>
         public static string AlvaTorId(bool bAddBraces = true) {
+            System.DateTime now = System.DateTime.Now;
             // Years outside the mapped range and unmapped months fall back to "X", so the letter
             // code no longer sorts by date.
             string year = "X";
-            switch (System.DateTime.Now.Year) {
+            switch (now.Year) {
                 case 2020:
                     year = "A";
                     break;
@@ -325,7 +329,7 @@ namespace LanlaNo {
                     break;
             }
             string month = "X";
-            switch (System.DateTime.Now.Month) {
+            switch (now.Month) {
                 case 1:
                     month = "A";
                     break;
@@ -363,15 +367,15 @@ namespace LanlaNo {
                     month = "N";
                     break;
             }
-            string day = System.DateTime.Now.Day.ToString();
+            string day = now.Day.ToString();
             if (day.Length == 1) { day = "0" + day; }
-            string hours = System.DateTime.Now.Hour.ToString();
+            string hours = now.Hour.ToString();
             if (hours.Length == 1) { hours = "0" + hours; }
-            string minutes = System.DateTime.Now.Minute.ToString();
+            string minutes = now.Minute.ToString();
             if (minutes.Length == 1) { minutes = "0" + minutes; }
-            string seconds = System.DateTime.Now.Second.ToString();
+            string seconds = now.Second.ToString();
             if (seconds.Length == 1) { seconds = "0" + seconds; }
-            string millies = System.DateTime.Now.Millisecond.ToString();
+            string millies = now.Millisecond.ToString();
             if (millies.Length == 1) { millies = "00" + millies; }
             else if (millies.Length == 2) { millies = "0" + millies; }
             // The 2 ms pause makes the next call on this thread see a later millisecond, so

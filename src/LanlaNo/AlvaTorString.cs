@@ -48,7 +48,7 @@ namespace LanlaNo
             if (strSplitComposite.Contains(splitIdent))
             {
                 string[] strList = strSplitComposite.Split(splitIdent);
-                for (int i = 0; i < (strList.Length - 1); i++)
+                for (int i = 0; i < strList.Length; i++)
                     if (strList[i] != string.Empty)
                         myStrList.Add(strList[i]);
             }

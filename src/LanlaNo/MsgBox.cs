@@ -45,6 +45,7 @@ namespace LanlaNo {
 
             //Display Dialog Box and get result
             DialogResult result = msgForm.ShowDialog();
+            msgForm.Dispose();
 
             return result;
         }
@@ -63,8 +64,8 @@ namespace LanlaNo {
             if (_width > 0) {
                 main.Width = _width;
                 // Text width is limited to 10 pixels less than the form so the label wraps inside
-                // it.
-                main.content.MaximumSize = new System.Drawing.Size(_width - 10, main.content.Size.Height);
+                // it; a height of 0 lets it grow by the wrapped lines.
+                main.content.MaximumSize = new System.Drawing.Size(_width - 10, 0);
             }
 
             //set special properties on buttons

@@ -49,7 +49,7 @@ namespace RenreLio.Tests
             Assert.Equal("Abbrechen", Button(cancel, "Button2").Text);
             Assert.Equal(DialogResult.Cancel, Button(cancel, "Button2").DialogResult);
             Assert.Equal(500, cancel.Width);
-            Assert.Equal(490, cancel.Controls.Find("content", true).Single().MaximumSize.Width);
+            Assert.Equal(new System.Drawing.Size(490, 0), cancel.Controls.Find("content", true).Single().MaximumSize);
 
             AlvaTorMsgForm ok = Box(MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Ok);
             Assert.Equal(DialogResult.OK, Button(ok, "Button2").DialogResult);

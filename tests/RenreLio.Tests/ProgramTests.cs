@@ -79,10 +79,17 @@ namespace RenreLio.Tests
             using (TempDir appData = new TempDir())
             using (Dialogs dialogs = new Dialogs("OK"))
             {
+                // The run takes its date from the program it is named after.
+                string bundle = Path.Combine(Path.GetDirectoryName(typeof(AlvaTorDownload).Assembly.Location), "LanlaNo_App_ACAD2023__Bundle.exe");
+                File.WriteAllText(bundle, "");
+                File.SetCreationTime(bundle, new DateTime(2020, 1, 2));
+                File.SetLastWriteTime(bundle, new DateTime(2020, 1, 2));
                 Environment.SetEnvironmentVariable("APPDATA", appData.Path);
                 typeof(AlvaTorDownload).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "LanlaNo_App_ACAD2023__Bundle.exe" } });
+                File.Delete(bundle);
                 string log = RunLog.Read(appData.Path);
                 Assert.Contains("AppName >> lanlano_app_acad2023__bundle", log);
+                Assert.Contains("[AppDate]                               >>        " + new DateTime(2020, 1, 2), log);
                 Assert.Contains("Es konnte keine Installation von" + Environment.NewLine + Environment.NewLine + "\tAutoCAD 2023", log);
                 Assert.Contains("Registry Check return(False)", log);
                 Assert.DoesNotContain("downloadList", log);

@@ -29,6 +29,7 @@ namespace RenreLio.Tests
         public void ValuesAreWrittenReadAndDeletedUnderTheDefaultKey()
         {
             using (new TestKey(HKCU, DefaultKey))
+            using (Dialogs dialogs = new Dialogs("OK"))
             {
                 int i = 0;
                 double d = 0;
@@ -36,8 +37,11 @@ namespace RenreLio.Tests
                 Assert.Equal("RenreLioVal", AlvaTorReg.ReadIntAlvaTorRegKey(HKCU, "", "TestInt", ref i));
                 Assert.Equal(7, i);
                 AlvaTorReg.WriteAlvaTorHeight(3);
+                // A DWord holds no fraction: 1.5 is told as an error and the 3 stays.
+                Assert.NotEqual("OK", AlvaTorReg.WriteAlvaTorHeight(1.5));
                 AlvaTorReg.ReadAlvaTorHeight(ref d);
                 Assert.Equal(3.0, d);
+                Assert.Contains("AlvaTorHeight", dialogs.Seen.Single());
                 AlvaTorReg.WriteBoolAlvaTorRegKey(HKCU, "", "TestBool", true, true);
                 Assert.True(AlvaTorReg.asReadBoolAlvaTorRegKey("", "TestBool"));
                 AlvaTorReg.WriteAlvaTorDbVer("2023.1");
@@ -165,6 +169,7 @@ namespace RenreLio.Tests
         {
             using (new TestKey(HKCU, @"Software\Autodesk\AutoCAD\R24.1"))
             using (RegistryKey empty = HKCU.OpenSubKey(@"Software\Autodesk\AutoCAD\R24.1"))
+            using (Dialogs dialogs = new Dialogs("OK"))
             {
                 AlvaTorLog log = null;
                 AlvaTorRegistryInfo info = new AlvaTorRegistryInfo();
@@ -172,6 +177,14 @@ namespace RenreLio.Tests
                 Assert.Equal(0, info.asListSize());
                 Assert.False(info.BuildList(empty, "R27", "Other-1:1", ref log));
                 Assert.Equal(new[] { "" }, info.GetTargets());
+
+                // Without a key, an unknown entry and a path left out still give whole rows.
+                Assert.False(info.BuildList(null, "R27", "Other-1:1", ref log, @"Software\X"));
+                Assert.True(info.BuildList(null, "R27", "AlvaTor-6101:407", ref log));
+                Assert.True(info.BuildList(null, "R28", "AlvaTor-7101:407", ref log, @"Software\Y"));
+                Assert.Equal(new[] { "", "", "ALVATOR2023", "ALVATOR2024" }, info.GetTargets());
+                Assert.Equal(@"Software\Y", info.asGetAcadRegKeyPath("R28"));
+                Assert.Empty(dialogs.Seen);
             }
         }
 

@@ -90,6 +90,11 @@ namespace RenreLio.Tests
             Assert.Equal(update.EduUrl, update.GetHttpsDownloadUrl(ref acad, "LanlaNo_App_ACAD2023_Education_Bundle.exe"));
             Assert.Equal("LanlaNo App 3.1.7 Installation für AutoCAD 2023", update.WindowTitle(ref acad));
 
+            AlvaTorDownloadParam english2022 = Param("alvator2022en");
+            english2022.SetInstall();
+            Assert.Equal("LanlaNo_2022EN__Installer.exe", update.GetFileName(ref english2022, false));
+            Assert.Equal(update.AlvaTor2022ENUrl, update.GetHttpsDownloadUrl(ref english2022, "LanlaNo_2022EN__Installer.exe"));
+
             AlvaTorDownloadParam trial = Param("austtrlen");
             Assert.Equal("AUSTTRL2023EN", update.ProductName(ref trial));
             Assert.Equal(string.Empty, update.GetFileName(ref trial, true));
@@ -162,6 +167,7 @@ namespace RenreLio.Tests
         {
             Assert.Matches("^[A-Z]{5}$", AlvaTorString.RandomString(5));
             Assert.Equal(new[] { "a", "b" }, AlvaTorString.GetSplits("a,,b,", ','));
+            Assert.Equal(new[] { "a", "b" }, AlvaTorString.GetSplits("a,b", ','));
             Assert.Empty(AlvaTorString.GetSplits("a", ','));
             Assert.Equal("Groesse Uebel", AlvaTorString.CheckUmlaute("Größe Übel"));
             Assert.Equal("a-b-c", AlvaTorString.RemoveLF("a\\nb\\nc", "-"));

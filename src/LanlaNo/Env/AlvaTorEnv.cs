@@ -379,7 +379,7 @@ namespace LanlaNo.Env
         public static string AlvaTor2019Exe { get { return install.AlvaTor2019 + ".exe"; } }
         public static string AlvaTor2019Update { get { return "LanlaNo_2019__Update_Bundle.exe"; } }
         // AlvaTor 2020
-        public static string AlvaTor2020Url { get { return "https://files.example/_de/FaWwtdbWxn3vePbr\\"; } }  // only https
+        public static string AlvaTor2020Url { get { return "https://files.example/_de/FaWwtdbWxn3vePbr/"; } }  // only https
         public static string AlvaTor2020Exe { get { return install.AlvaTor2020 + ".exe"; } }
         public static string AlvaTor2020Update { get { return "LanlaNo_2020__Update_Bundle.exe"; } }
         // AlvaTor 2021
@@ -467,6 +467,7 @@ namespace LanlaNo.Env
             else if (param.Product.StartsWith("alvator2019")) { strUrl = AlvaTor2019Url; }
             else if (param.Product.StartsWith("alvator2020")) { strUrl = AlvaTor2020Url; }
             else if (param.Product.StartsWith("alvator2021")) { strUrl = AlvaTor2021Url; }
+            else if (param.Product.StartsWith("alvator2022en")) { strUrl = AlvaTor2022ENUrl; }
             else if (param.Product.StartsWith("alvator2022")) { strUrl = AlvaTor2022Url; }
             else if (param.Product.StartsWith("alvator2023en")) { strUrl = AlvaTor2023ENUrl; }
             else if (param.Product.StartsWith("alvator2023")) { strUrl = AlvaTor2023Url; }
@@ -538,6 +539,7 @@ namespace LanlaNo.Env
                 else if (param.Product == "alvator2019") { strFileName = AlvaTor2019Exe; }
                 else if (param.Product == "alvator2020") { strFileName = AlvaTor2020Exe; }
                 else if (param.Product == "alvator2021") { strFileName = AlvaTor2021Exe; }
+                else if (param.Product == "alvator2022en") { strFileName = AlvaTor2022ENExe; }
                 else if (param.Product == "alvator2022") { strFileName = AlvaTor2022Exe; }
                 else if (param.Product == "alvator2023en") { strFileName = AlvaTor2023ENExe; }
                 else if (param.Product == "alvator2023") { strFileName = AlvaTor2023Exe; }
@@ -554,6 +556,7 @@ namespace LanlaNo.Env
                 else if (param.Product == "alvator2019") { strFileName = AlvaTor2019Update; }
                 else if (param.Product == "alvator2020") { strFileName = AlvaTor2020Update; }
                 else if (param.Product == "alvator2021") { strFileName = AlvaTor2021Update; }
+                else if (param.Product == "alvator2022en") { strFileName = AlvaTor2022EN_1_Update; }
                 else if (param.Product == "alvator2022") { strFileName = AlvaTor2022_1_Update; }
                 else if (param.Product == "alvator2023en") { strFileName = AlvaTor2023EN_Update; }
                 else if (param.Product == "alvator2023") { strFileName = AlvaTor2023_Update; }

@@ -87,10 +87,12 @@ namespace LanlaNo.Reg
                     {
                         if (rKeyWR.GetValue(strKeyEntry) == null || bOverwrite)
                         {
-                            // SetValue with RegistryValueKind.DWord has to turn the double into a
-                            // 32-bit integer. A value that has a fraction or does not fit in that
-                            // range makes SetValue throw, and the catch below then reports it. So
-                            // in practice only whole numbers are stored.
+                            // A DWord holds a 32-bit integer, and SetValue would round a fraction
+                            // away. A value that has a fraction or does not fit in that range
+                            // throws, and the catch below then reports it. So only whole numbers
+                            // are stored.
+                            if (dKeyValue != Math.Truncate(dKeyValue))
+                                throw new ArgumentException(strKeyEntry + " takes whole numbers only: " + dKeyValue.ToString());
                             rKeyWR.SetValue(strKeyEntry, dKeyValue, RegistryValueKind.DWord);
                         }
                         rKeyWR.Close();
@@ -475,9 +477,7 @@ namespace LanlaNo.Reg
                             if (strValueName.ToLower() == strKeyEntry.ToLower())
                             {
                                 // The cast throws if the value is not a string, for example a
-                                // DWord. The catch then returns the error text in place of the
-                                // value, so callers cannot tell that text apart from a stored
-                                // string.
+                                // DWord. The catch then reports it and returns an empty string.
                                 strReturnValue = (string)rKeyRO.GetValue(strKeyEntry);
                                 if (strReturnValue == null)
                                 {
@@ -493,8 +493,7 @@ namespace LanlaNo.Reg
             catch (Exception ex)
             {
                 AlvaTorError.asShowError(ex, false, null);
-                // On an exception the error text itself becomes the return value.
-                strReturnValue = "Exception while reading " + strKeyEntry;
+                strReturnValue = string.Empty;
             }
 
             return strReturnValue;
@@ -888,8 +887,7 @@ namespace LanlaNo.Reg
             string strKeyName = string.Empty;
             string strKeyEntry = "AlvaTorVersion" + strTargetPlatform;
             string strKeyFolder = "";
-            // This always reads from CurrentUser, whatever Key was passed in.
-            return ReadStringAlvaTorRegKey(Registry.CurrentUser, strKeyName, strKeyEntry, strKeyFolder);
+            return ReadStringAlvaTorRegKey(Key, strKeyName, strKeyEntry, strKeyFolder);
         }
 
         public static string ReadAlvaTorVersionPrevious(string strTargetPlatform)
@@ -1180,8 +1178,7 @@ namespace LanlaNo.Reg
             string strKeyName = string.Empty;
             string strKeyEntry = "AlvaTorDbVer";
             string strKeyFolder = "";
-            // This always writes to CurrentUser, whatever Key was passed in.
-            return WriteStringAlvaTorRegKey(Registry.CurrentUser, strKeyName, strKeyEntry, strKeyValue, true, strKeyFolder);
+            return WriteStringAlvaTorRegKey(Key, strKeyName, strKeyEntry, strKeyValue, true, strKeyFolder);
         }
 
         public static string WriteAlvaTorDisplayMode(string strKeyValue)
@@ -1640,16 +1637,16 @@ namespace LanlaNo.Reg
             catch (Exception ex)
             {
                 AlvaTorError.asShowError(ex, bErrorSilent, log);
-                // The dialog and the false result only happen when a log is present. Without a
-                // log, an exception still ends in true.
+                // The dialog only happens when a log is present; an exception ends in false either
+                // way.
                 if (log != null)
                 {
                     string strError = ">> ERROR! YOU NEED TO INSTALL THE LanlaNo Developer Installer!";
                     MsgBox.Show(strError, "", "", MsgBox.MsgButtons.OK, MsgBox.MsgIcons.None, 0);
                     log.write("Exception", ex.ToString(), true, true);
                     log.write("Key in HKEY_LOCAL_MACHINE\\SOFTWARE\\LanlaNo\\ is missing!\\n" + strError, false, true);
-                    return false;
                 }
+                return false;
             }
             if (log != null)
                 log.writeFooter();

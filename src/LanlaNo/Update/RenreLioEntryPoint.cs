@@ -23,8 +23,9 @@ namespace LanlaNo.Update
             // instead.
             if (args.Length == 1 && args[0].ToLower().EndsWith(".exe"))
             {
-                // The date in c still comes from the updater's own file, not from this one.
+                // The date in c then comes from that program's file too.
                 fp = Path.GetDirectoryName(fp) + Env.a.bs + args[0];
+                c = new System.IO.FileInfo(fp).CreationTime.Date;
             }
     
             AlvaTorDownload.Go(args, fp, c);

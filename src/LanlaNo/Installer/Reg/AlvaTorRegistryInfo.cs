@@ -83,13 +83,14 @@ namespace LanlaNo.Installer.Reg
 
                 // RegistryKey.Name is the full key path, so removing 18 characters turns
                 // "HKEY_CURRENT_USER\Software\X" into "Software\X". This assumes the key lies
-                // under HKEY_CURRENT_USER.
+                // under HKEY_CURRENT_USER. Without a key the given path is stored, even an empty
+                // one, so every row has a path.
                 if (regKey != null)
                 {
                     //Cut off 'HkeyCurrentUser' and start with Software.
                     _strRegKeyPath.Add(regKey.Name.ToString().Remove(0, 18));
                 }
-                else if (strRegKeyPath != string.Empty)
+                else
                 {
                     _strRegKeyPath.Add(strRegKeyPath);
                 }
@@ -144,7 +145,7 @@ namespace LanlaNo.Installer.Reg
                     _strTargetName.Add("AutoCAD Electrical");
                     _strTargetCode.Add("ACAD");
                 }
-                else if (strInstance != "Dummy" &&
+                else if (strInstance != "Dummy" && regKey != null &&
                         regKey.ToString().ToLower().Contains("bricscad"))
                 {
                     _strTargetName.Add("BricsCAD");
@@ -621,8 +622,7 @@ namespace LanlaNo.Installer.Reg
         /// <returns>int</returns>
         public int asListSize()
         {
-            // Counts the path list, so this equals the row count only while every row received a
-            // path.
+            // Counts the path list, which holds one path per row.
             return _strRegKeyPath.Count;
         }
         #region Methods for building full target name

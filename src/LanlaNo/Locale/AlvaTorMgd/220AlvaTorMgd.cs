@@ -15,7 +15,8 @@ namespace LanlaNo.Locale.AlvaTorMgd
 
         public static string Localize(string cmd, int iIndex, List<string> replaceList = null)
         {
-            return IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex);
+            string strText = IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex);
+            return replaceList == null ? strText : string.Format(strText, replaceList.ToArray());
         }
 
         public static string Localize(string cmd, int iIndex, string replace1, string replace2 = "", string replace3 = "")
