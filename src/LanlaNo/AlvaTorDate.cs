@@ -184,7 +184,7 @@ namespace LanlaNo {
             return strMonth + "." + strDay + "." + strYear;
         }
         public static string GetIntlDate() {
-            return System.DateTime.Now.ToString("MMMM") + LanlaNo.Env.a.s + System.DateTime.Now.Day.ToString() + LanlaNo.Env.a.s + System.DateTime.Now.Year.ToString();
+            return System.DateTime.Now.ToString("MMMM") + LanlaNo.Env.AlvaTorEnv.s + System.DateTime.Now.Day.ToString() + LanlaNo.Env.AlvaTorEnv.s + System.DateTime.Now.Year.ToString();
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace RenreLio.Tests
             Assert.Equal("C:\\Program Files\\LanlaNo\\LanlaNo 2023 Education English\\", oem.AUSTEDU2023EN());
             Assert.Equal("Software\\LanlaNo\\LanlaNo\\R28\\AUSTTRL-7101:409", registry.AUSTTRL2024EN());
             Assert.Equal("LanlaNo_2024EN__Installer", install.AlvaTor2024EN);
-            Assert.Equal("R" + AlvaTorVersion.asGetThisAlvaTorShortVersion(), a.AlvaTorRVersion);
+            Assert.Equal("R" + AlvaTorVersion.asGetThisAlvaTorShortVersion(), AlvaTorEnv.AlvaTorRVersion);
             Assert.EndsWith("\\LanlaNo\\RenreLio\\", update.ProgrammDataRenreLio);
             Assert.Equal(new[] { "C:\\Temp\\", "C:\\Temp\\", "" }, new[] { AlvaTorPath.Path("C:\\Temp"), AlvaTorPath.Path("C:\\Temp\\"), AlvaTorPath.Path("") });
             Assert.Equal("my?data", AlvaTorPath.ConvertSpaceToQ("my data"));

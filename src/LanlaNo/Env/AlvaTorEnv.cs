@@ -6,7 +6,7 @@ using System.Text;
 
 namespace LanlaNo.Env
 {
-    public static class a
+    public static class AlvaTorEnv
     {
         /// <summary>
         /// The leading space is part of the value. sAlvaTor + dev gives " LanlaNo Development",
@@ -337,9 +337,9 @@ namespace LanlaNo.Env
         /// with a backslash, so a file name can be appended directly.
         /// </summary>
         public static string ProgrammDataRenreLio { get { return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
-                                                                    + a.bs + a.AlvaTor 
-                                                                    + a.bs + Cmd.RenreLio 
-                                                                    + a.bs; } }
+                                                                    + AlvaTorEnv.bs + AlvaTorEnv.AlvaTor 
+                                                                    + AlvaTorEnv.bs + Cmd.RenreLio 
+                                                                    + AlvaTorEnv.bs; } }
         #endregion Batch directory
         #region URL
         // RenreLio DB xml
@@ -646,7 +646,7 @@ namespace LanlaNo.Env
             StringBuilder sb = new StringBuilder();
             // The product key is upper-cased before the lookup, so the lookup receives keys such
             // as "ALVATOR2023" and not the lower-case form used elsewhere in this class.
-            sb.Append(AlvaTorVersion.asGetThisAlvaTorProductName(param.Product.ToUpper()) + a.s);
+            sb.Append(AlvaTorVersion.asGetThisAlvaTorProductName(param.Product.ToUpper()) + AlvaTorEnv.s);
             sb.Append(param.NewVersion);
             if (param.Update)
             {

@@ -13,7 +13,7 @@ namespace LanlaNo.Error
             AlvaTorLog.w(log, ex.ToString(), true, true);
             if (!bSilent)
             {
-                MsgBox.Show(ex.Message, ex.GetType().FullName, Env.a.AlvaTor, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Error);
+                MsgBox.Show(ex.Message, ex.GetType().FullName, Env.AlvaTorEnv.AlvaTor, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Error);
             }
         }
     }

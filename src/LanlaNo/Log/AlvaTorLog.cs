@@ -1,5 +1,4 @@
 using LanlaNo.Env;
-using AlvaTorEnv = LanlaNo.Env.a;
 using System;
 using System.Diagnostics;
 using System.IO;

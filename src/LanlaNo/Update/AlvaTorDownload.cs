@@ -1,5 +1,4 @@
 using LanlaNo.Env;
-using AlvaTorConst = LanlaNo.Env.a;
 using LanlaNo.Installer;
 using LanlaNo.Installer.Reg;
 using LanlaNo.Locale.AlvaTorMgd;
@@ -158,9 +157,9 @@ namespace LanlaNo.Update
         }
 
         static bool AcadTargetMissing(ref AlvaTorDownloadParam param, ref AlvaTorLog log) {
-            string missing = L.l(Cmd.AlvaTorDownload, 1) + AlvaTorConst.tab + update.AcadName(ref param) + AlvaTorConst.lff + L.l(Cmd.AlvaTorDownload, 2) + L.l(Cmd.AlvaTorDownload, 3);
+            string missing = L.l(Cmd.AlvaTorDownload, 1) + AlvaTorEnv.tab + update.AcadName(ref param) + AlvaTorEnv.lff + L.l(Cmd.AlvaTorDownload, 2) + L.l(Cmd.AlvaTorDownload, 3);
             AlvaTorLog.w(log, missing);
-            MessageBox.Show(missing, AlvaTorConst.AlvaTor, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(missing, AlvaTorEnv.AlvaTor, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return false;
         }
 

@@ -155,11 +155,11 @@ namespace LanlaNo.Update
                 if (!File.Exists(file))
                 {
                     InternalLog.Add("Missing >> " + file);
-                    MsgBox.Show(L.l(Cmd.RenreLio, 13), L.l(Cmd.RenreLio, 14) + a.lf + file, title, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Warning);
+                    MsgBox.Show(L.l(Cmd.RenreLio, 13), L.l(Cmd.RenreLio, 14) + AlvaTorEnv.lf + file, title, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Warning);
                     return;
                 }
                 AlvaTorMsgForm form = new AlvaTorMsgForm();
-                MsgBox.BoxProperties(ref form, L.l(Cmd.RenreLio, 7) + a.s + Path.GetFileName(file), L.l(Cmd.RenreLio, 18), title, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Maintenance, 0);
+                MsgBox.BoxProperties(ref form, L.l(Cmd.RenreLio, 7) + AlvaTorEnv.s + Path.GetFileName(file), L.l(Cmd.RenreLio, 18), title, MsgBox.MsgButtons.OK, MsgBox.MsgIcons.Maintenance, 0);
                 form.msgIcon.Image = Mgd.Properties.Resources.AlvaTorInstall;
                 form.tablePanelLayout.Visible = false;
                 form.Show();

@@ -24,7 +24,7 @@ namespace LanlaNo.Update
             if (args.Length == 1 && args[0].ToLower().EndsWith(".exe"))
             {
                 // The date in c then comes from that program's file too.
-                fp = Path.GetDirectoryName(fp) + Env.a.bs + args[0];
+                fp = Path.GetDirectoryName(fp) + Env.AlvaTorEnv.bs + args[0];
                 c = new System.IO.FileInfo(fp).CreationTime.Date;
             }
     

@@ -39,44 +39,44 @@ namespace LanlaNo.Locale.AlvaTorMgd
 
         public static string LocalizeWithBreak(string cmd, int iIndex, List<string> replaceList = null)
         {
-            // The break variants differ only in what surrounds the text: Env.a.lf after, Env.a.lff
-            // after, Env.a.lf before, or Env.a.lf on both sides.
-            return Localize(cmd, iIndex, replaceList) + Env.a.lf;
+            // The break variants differ only in what surrounds the text: Env.AlvaTorEnv.lf after,
+            // Env.AlvaTorEnv.lff after, Env.AlvaTorEnv.lf before, or Env.AlvaTorEnv.lf on both sides.
+            return Localize(cmd, iIndex, replaceList) + Env.AlvaTorEnv.lf;
         }
 
         public static string LocalizeWithBreak(string cmd, int iIndex, string replace1, string replace2 = "", string replace3 = "")
         {
-            return Localize(cmd, iIndex, replace1, replace2, replace3) + Env.a.lf;
+            return Localize(cmd, iIndex, replace1, replace2, replace3) + Env.AlvaTorEnv.lf;
         }
 
         public static string LocalizeWithBreaks(string cmd, int iIndex, List<string> replaceList = null)
         {
-            return Localize(cmd, iIndex, replaceList) + Env.a.lff;
+            return Localize(cmd, iIndex, replaceList) + Env.AlvaTorEnv.lff;
         }
 
         public static string LocalizeWithBreaks(string cmd, int iIndex, string replace1, string replace2 = "", string replace3 = "")
         {
-            return Localize(cmd, iIndex, replace1, replace2, replace3) + Env.a.lff;
+            return Localize(cmd, iIndex, replace1, replace2, replace3) + Env.AlvaTorEnv.lff;
         }
 
         public static string BreakBeforeLocalize(string cmd, int iIndex, List<string> replaceList = null)
         {
-            return Env.a.lf + Localize(cmd, iIndex, replaceList);
+            return Env.AlvaTorEnv.lf + Localize(cmd, iIndex, replaceList);
         }
 
         public static string BreakBeforeLocalize(string cmd, int iIndex, string replace1, string replace2 = "", string replace3 = "")
         {
-            return Env.a.lf + Localize(cmd, iIndex, replace1, replace2, replace3);
+            return Env.AlvaTorEnv.lf + Localize(cmd, iIndex, replace1, replace2, replace3);
         }
 
         public static string BreakAroundLocalize(string cmd, int iIndex, List<string> replaceList = null)
         {
-            return Env.a.lf + Localize(cmd, iIndex, replaceList) + Env.a.lf;
+            return Env.AlvaTorEnv.lf + Localize(cmd, iIndex, replaceList) + Env.AlvaTorEnv.lf;
         }
 
         public static string BreakAroundLocalize(string cmd, int iIndex, string replace1, string replace2 = "", string replace3 = "")
         {
-            return Env.a.lf + Localize(cmd, iIndex, replace1, replace2, replace3) + Env.a.lf;
+            return Env.AlvaTorEnv.lf + Localize(cmd, iIndex, replace1, replace2, replace3) + Env.AlvaTorEnv.lf;
         }
 
         /// <summary>
@@ -91,19 +91,19 @@ namespace LanlaNo.Locale.AlvaTorMgd
         }
         public static string LocalizeWithBreak(string cmd, string post, int iIndex)
         {
-            return IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.a.lf;
+            return IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.AlvaTorEnv.lf;
         }
         public static string LocalizeWithBreaks(string cmd, string post, int iIndex)
         {
-            return IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.a.lff;
+            return IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.AlvaTorEnv.lff;
         }
         public static string BreakBeforeLocalize(string cmd, string post, int iIndex)
         {
-            return Env.a.lf + IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post;
+            return Env.AlvaTorEnv.lf + IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post;
         }
         public static string BreakAroundLocalize(string cmd, string post, int iIndex)
         {
-            return Env.a.lf + IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.a.lf;
+            return Env.AlvaTorEnv.lf + IxreBex.IxreBex.plEngine(LocModule, cmd, iIndex) + post + Env.AlvaTorEnv.lf;
         }
     }
 

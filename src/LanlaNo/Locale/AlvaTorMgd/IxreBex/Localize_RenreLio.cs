@@ -63,8 +63,8 @@ namespace LanlaNo.Locale.AlvaTorMgd.IxreBex {
             get {
                 // Entries end in two line breaks because callers join them with a product name
                 // between the first and second entry.
-                return new List<string>() { "Es konnte keine Installation von" + LanlaNo.Env.a.lf + LanlaNo.Env.a.lf,
-                                            "auf diesem Computer gefunden werden!" + LanlaNo.Env.a.lf + LanlaNo.Env.a.lf,
+                return new List<string>() { "Es konnte keine Installation von" + LanlaNo.Env.AlvaTorEnv.lf + LanlaNo.Env.AlvaTorEnv.lf,
+                                            "auf diesem Computer gefunden werden!" + LanlaNo.Env.AlvaTorEnv.lf + LanlaNo.Env.AlvaTorEnv.lf,
                                             "Die Installation muss abgebrochen werden..."};
             }
         }
