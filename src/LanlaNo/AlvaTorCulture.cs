@@ -21,21 +21,17 @@ namespace LanlaNo {
             return m_thisCulture;
         }
         public static CultureInfo asGetGermanCulture() {
-            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("de-DE");
-            return thisCulture;
+            return CultureInfo.CreateSpecificCulture("de-DE");
         }
         public static CultureInfo asGetEnglishCulture() {
-            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-US");
-            return thisCulture;
+            return CultureInfo.CreateSpecificCulture("en-US");
         }
 
         private static void asSetCurrentCultureToDe() {
-            CultureInfo thisCulture = System.Globalization.CultureInfo.CreateSpecificCulture("de-DE");
-            m_thisCulture = thisCulture;
+            m_thisCulture = CultureInfo.CreateSpecificCulture("de-DE");
         }
         public static void asSetCurrentCultureToEn() {
-            CultureInfo thisCulture = CultureInfo.CreateSpecificCulture("en-US");
-            m_thisCulture = thisCulture;
+            m_thisCulture = CultureInfo.CreateSpecificCulture("en-US");
         }
     }
 }

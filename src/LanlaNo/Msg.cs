@@ -51,11 +51,10 @@ namespace LanlaNo
 
             // The wrap widths above are set before the header height is read, so with AutoSize the
             // height already reflects the wrapped text.
-            int headerIntend = header.Location.Y + header.Height;
+            int headerBottom = header.Location.Y + header.Height;
 
-            int x = headerIntend + 18;
             // The content label sits 18 pixels below the header's bottom edge.
-            content.Location = new Point(content.Location.X, x);
+            content.Location = new Point(content.Location.X, headerBottom + 18);
 
             // Example: a header at y 13 with height 21 ends at 34, so content goes to 52. A
             // content height of 16 ends at 68, and Height grows by 8. Without content, 34 − 50

@@ -1367,19 +1367,17 @@ namespace LanlaNo.Reg
             return WriteStringAlvaTorRegKey(Key, strKeyName, strKeyEntry, strEntId, true, strKeyFolder);
         }
 
-        public static string WriteRenreLioInterval(string strAlvatorInterval)
+        public static string WriteRenreLioInterval(string strUpdateInterval)
         {
-            return WriteRenreLioInterval(Registry.CurrentUser, strAlvatorInterval);
+            return WriteRenreLioInterval(Registry.CurrentUser, strUpdateInterval);
         }
 
-        public static string WriteRenreLioInterval(RegistryKey Key, string strAlvatorInterval)
+        public static string WriteRenreLioInterval(RegistryKey Key, string strUpdateInterval)
         {
             string strKeyName = string.Empty;
-            // The entry name is spelled "Alvator…" here but "AlvaTor…" in ReadRenreLioInterval.
-            // Registry value names ignore case, so both refer to the same value.
             string strKeyEntry = "RenreLioInterval";
             string strKeyFolder = "";
-            return WriteStringAlvaTorRegKey(Key, strKeyName, strKeyEntry, strAlvatorInterval, true, strKeyFolder);
+            return WriteStringAlvaTorRegKey(Key, strKeyName, strKeyEntry, strUpdateInterval, true, strKeyFolder);
         }
 
         public static string WriteRenreLioLastCheck(string strLastUpdateCheckDate)
@@ -1610,9 +1608,9 @@ namespace LanlaNo.Reg
                                 // three characters; the catch below then handles it. The first
                                 // three characters give the "R" subkey name, the same for source
                                 // and target.
-                                string strAlvaTorAcad2007Key = "LanlaNo\\R" + strAlvaTorVersionFull.Substring(0, 3);
+                                string strAlvaTorVersionKey = "LanlaNo\\R" + strAlvaTorVersionFull.Substring(0, 3);
 
-                                AlvaTorRegistryCopy.CopyKey(regKeyHKLM, regKeyHKCU, strAlvaTorAcad2007Key, strAlvaTorAcad2007Key, log);
+                                AlvaTorRegistryCopy.CopyKey(regKeyHKLM, regKeyHKCU, strAlvaTorVersionKey, strAlvaTorVersionKey, log);
                                 regKeyHKCU.Close();
                             }
                             else

@@ -323,14 +323,14 @@ namespace LanlaNo.Update
                 }
                 else if (argument.StartsWith("newversion_"))
                 {
-                    string[] newVerions = argument.Split('_');
-                    if (newVerions.Length > 1)
+                    string[] newVersions = argument.Split('_');
+                    if (newVersions.Length > 1)
                     {
 
                         // Only the part after the first underscore is taken. "newversion_" with
                         // nothing after it leaves an empty string, so the constructor falls back
                         // to this assembly's own version.
-                        this.NewVersion = newVerions[1];
+                        this.NewVersion = newVersions[1];
                     }
                 }
             }

@@ -16,19 +16,19 @@ namespace LanlaNo.Update
 
             // The update target defaults to this updater's own file, so a call without arguments
             // updates the updater itself.
-            String fp = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            String filePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             // Only the date part is kept, so the time of day never affects the comparison.
-            DateTime c = new System.IO.FileInfo(fp).CreationTime.Date;
+            DateTime creationDate = new System.IO.FileInfo(filePath).CreationTime.Date;
             // A single argument ending in ".exe" in any case names a sibling program to update
             // instead.
             if (args.Length == 1 && args[0].ToLower().EndsWith(".exe"))
             {
-                // The date in c then comes from that program's file too.
-                fp = Path.GetDirectoryName(fp) + Env.AlvaTorEnv.bs + args[0];
-                c = new System.IO.FileInfo(fp).CreationTime.Date;
+                // The date in creationDate then comes from that program's file too.
+                filePath = Path.GetDirectoryName(filePath) + Env.AlvaTorEnv.bs + args[0];
+                creationDate = new System.IO.FileInfo(filePath).CreationTime.Date;
             }
     
-            AlvaTorDownload.Go(args, fp, c);
+            AlvaTorDownload.Go(args, filePath, creationDate);
         }
     }
 }

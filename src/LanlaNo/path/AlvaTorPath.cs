@@ -131,9 +131,7 @@ namespace LanlaNo.path
             {
                 // Rebuilt on every read, so it follows whatever
                 // AlvaTorVersion.asGetThisAlvaTorAppdataPath returns at that moment.
-                string accessControl = "NONE";
-                bool imperson = true;
-                return AlvaTorVersion.asGetThisAlvaTorAppdataPath(accessControl, imperson) + @"\" + "AlvaTorProfile.xml";
+                return AlvaTorVersion.asGetThisAlvaTorAppdataPath("NONE", true) + @"\" + "AlvaTorProfile.xml";
             }
         }
         #endregion
