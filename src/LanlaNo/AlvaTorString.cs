@@ -28,7 +28,7 @@ namespace LanlaNo
                 char ch;
                 // Floor of 26 × [0,1) gives 0..25. Adding 65 yields 'A'..'Z'. A size of 0 or less
                 // returns an empty string.
-                ch = Convert.ToChar(Convert.ToInt32(Math.Floor((double)(26 * random.NextDouble()) + 65)));
+                ch = Convert.ToChar(Convert.ToInt32(Math.Floor(26 * random.NextDouble() + 65)));
                 builder.Append(ch);
             }
             return builder.ToString();
@@ -68,7 +68,7 @@ namespace LanlaNo
             {
                 string r;
                 return map.TryGetValue(c, out r) ? sb.Append(r) : sb.Append(c);
-            }).ToString().ToString();
+            }).ToString();
         }
 
         /// <summary>
@@ -109,12 +109,12 @@ namespace LanlaNo
 
         public static string RemoveAndSign(string str)
         {
-            return Regex.Replace(str, "&", "+"); ;
+            return Regex.Replace(str, "&", "+");
         }//Ende RemoveAndSign
 
         public static string RemoveDot(string str)
         {
-            return Regex.Replace(str, @"\.", ""); ;
+            return Regex.Replace(str, @"\.", "");
         }//Ende RemoveDot
 
         public static string PadNumberWithZero(int iNumber, int iWidth)

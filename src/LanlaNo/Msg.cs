@@ -124,7 +124,7 @@ namespace LanlaNo
             progress.Visible = false;
 
             content.AutoSize = true;
-            content.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            content.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
             content.Location = new Point(54, 51);
             content.MaximumSize = new Size(305, 0);
             content.Name = "content";
@@ -134,8 +134,8 @@ namespace LanlaNo
             content.TextAlign = ContentAlignment.MiddleLeft;
 
             header.AutoSize = true;
-            header.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            header.ForeColor = Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(188)))));
+            header.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            header.ForeColor = Color.FromArgb(0, 51, 188);
             header.Location = new Point(54, 13);
             header.Margin = new Padding(5, 0, 3, 18);
             header.MaximumSize = new Size(305, 0);

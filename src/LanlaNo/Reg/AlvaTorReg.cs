@@ -1448,7 +1448,7 @@ namespace LanlaNo.Reg
         {
             if (log != null)
             {
-                log.writeHeader(MethodBase.GetCurrentMethod().Name.ToString() + "()");
+                log.writeHeader(MethodBase.GetCurrentMethod().Name + "()");
                 log.write("strKeyFullName", strKeyFullName);
             }
             int iExist = 0;
@@ -1490,7 +1490,7 @@ namespace LanlaNo.Reg
         {
             if (log != null)
             {
-                log.writeHeader(MethodBase.GetCurrentMethod().Name.ToString() + "()");
+                log.writeHeader(MethodBase.GetCurrentMethod().Name + "()");
                 log.write("strKeyPath", strKeyPath);
             }
             // A full default path is passed as the key name, so that name is used as is. The entry
@@ -1507,7 +1507,7 @@ namespace LanlaNo.Reg
         {
             if (log != null)
             {
-                log.writeHeader(MethodBase.GetCurrentMethod().Name.ToString() + "()");
+                log.writeHeader(MethodBase.GetCurrentMethod().Name + "()");
                 log.write("strKeyPath", strKeyPath);
             }
 
@@ -1580,7 +1580,7 @@ namespace LanlaNo.Reg
         public static bool CopyAlvaTorRegistryKeyFromHKLMtoHKCU(AlvaTorLog log, string strAlvaTorVersionFull, bool bErrorSilent)
         {
             if (log != null)
-                log.writeHeader(MethodBase.GetCurrentMethod().Name.ToString() + "()");
+                log.writeHeader(MethodBase.GetCurrentMethod().Name + "()");
 
             try
             {

@@ -20,7 +20,7 @@ namespace LanlaNo.Update
     {
         public static void Go(string[] args, string appLocation, DateTime appDate) {
             AlvaTorLog log = new AlvaTorLog(Environment.GetEnvironmentVariable("APPDATA") + "\\LanlaNo\\", "EasyInstall", "", true, false, false);
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
             AlvaTorDownloadParam param = new AlvaTorDownloadParam(args, Path.GetFileNameWithoutExtension(appLocation), AlvaTorPath.Path(Path.GetDirectoryName(appLocation)), appDate, ref log);
             // When the platform check fails, Run is skipped and the log is never closed.
             if (!PlatformCheck(ref param, ref log)) return;
@@ -29,7 +29,7 @@ namespace LanlaNo.Update
         }
 
         static void Run(ref AlvaTorDownloadParam param, ref AlvaTorLog log) {
-            AlvaTorLog.head(log, "AlvaTorDownload." + MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, "AlvaTorDownload." + MethodBase.GetCurrentMethod().Name);
             List<string> downloadList = new List<string>();
             // The list holds exactly two entries, built from the same helper with true and false;
             // GetFileRouting counts to 2 against this size.
@@ -92,7 +92,7 @@ namespace LanlaNo.Update
         }
 
         static bool PlatformCheck(ref AlvaTorDownloadParam param, ref AlvaTorLog log) {
-            AlvaTorLog.head(log, "AlvaTorDownload." + MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, "AlvaTorDownload." + MethodBase.GetCurrentMethod().Name);
             bool ret = false;
             // Download-only mode skips the registry entirely and chooses install or update from
             // DoUpdate alone.
@@ -114,14 +114,14 @@ namespace LanlaNo.Update
                 AlvaTorLog.w(log, string.Format("Registry Check return({0})", ret));
             }
             catch (Exception ex) {
-                AlvaTorLog.w(log, ex.Message.ToString(), true, true);
-                AlvaTorLog.w(log, ex.Source.ToString(), true, true);
+                AlvaTorLog.w(log, ex.Message, true, true);
+                AlvaTorLog.w(log, ex.Source, true, true);
             }
             return ret;
         }
 
         static bool CheckAppProduct(ref AlvaTorDownloadParam param, ref List<string> targetList, ref AlvaTorLog log) {
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
             // For this product family, a missing or non-matching host entry is fatal: the user is
             // told and false is returned.
             if (targetList == null) {
@@ -168,7 +168,7 @@ namespace LanlaNo.Update
         /// returned.
         /// </summary>
         static bool CheckOemProduct(ref AlvaTorDownloadParam param, ref List<string> targetList, ref AlvaTorLog log) {
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
             param.SetInstall();
             AlvaTorLog.w(log, ">> SetInstall");
             if (targetList == null) return true;
@@ -185,7 +185,7 @@ namespace LanlaNo.Update
             // Applies only to the exact product name "ALVATOR2022"; any other product returns
             // immediately.
             if(prod != "ALVATOR2022") return;
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
             int iAgInstalledVersion = AlvaTorVersion.AggregatedVersionNumber(AlvaTorReg.ReadAlvaTorVersion("ALVATOR2022"));
             AlvaTorLog.w(log, string.Format("iAgInstalledVersion >> {0}", iAgInstalledVersion.ToString()));
             // For ALVATOR2022, an installed aggregated version of 31 or lower forces a full install

@@ -96,7 +96,7 @@ namespace LanlaNo.Update
         }
         public AlvaTorDownloadParam(string[] args, string appName, string appPath, DateTime appDate, ref LanlaNo.Log.AlvaTorLog log)
         {
-            AlvaTorLog.head(log, "AlvaTorDownloadParam" + MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, "AlvaTorDownloadParam" + MethodBase.GetCurrentMethod().Name);
             this.AppName = appName.ToLower();
             this.AppPath = appPath.ToLower();
             this.AppDate = appDate;
@@ -134,7 +134,7 @@ namespace LanlaNo.Update
 
         private  void GetArgumentsFromAppName(string[] args, ref AlvaTorLog log)
         {
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
             string[] appNameParts = this.AppName.Split('_');
 
             if (this.AppName.Contains("acad2017") || 
@@ -213,7 +213,7 @@ namespace LanlaNo.Update
 
         private  void GetArgumentsFromStringArray(string[] args, ref AlvaTorLog log)
         {
-            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name.ToString());
+            AlvaTorLog.head(log, MethodBase.GetCurrentMethod().Name);
 
             for (int i = 0; i < args.Length; i++)
             {
@@ -311,7 +311,7 @@ namespace LanlaNo.Update
                     {
                         // A bare "source" with no path falls back to the folder this program runs
                         // from.
-                        this.ExtraSourcePath = AlvaTorPath.Path(AppDomain.CurrentDomain.BaseDirectory.ToString());
+                        this.ExtraSourcePath = AlvaTorPath.Path(AppDomain.CurrentDomain.BaseDirectory);
                     }
 
                     // Local mode is switched on only when the source folder exists. Otherwise the

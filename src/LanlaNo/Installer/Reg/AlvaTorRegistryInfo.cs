@@ -88,7 +88,7 @@ namespace LanlaNo.Installer.Reg
                 if (regKey != null)
                 {
                     //Cut off 'HkeyCurrentUser' and start with Software.
-                    _strRegKeyPath.Add(regKey.Name.ToString().Remove(0, 18));
+                    _strRegKeyPath.Add(regKey.Name.Remove(0, 18));
                 }
                 else
                 {
@@ -417,7 +417,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strRegKeyPath[i].ToString();
+                    return _strRegKeyPath[i];
                 }
             }
             return string.Empty;
@@ -431,7 +431,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetName[i].ToString();
+                    return _strTargetName[i];
                 }
             }
             return string.Empty;
@@ -445,7 +445,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetVersion[i].ToString();
+                    return _strTargetVersion[i];
                 }
             }
             return string.Empty;
@@ -459,7 +459,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetFullVersion[i].ToString();
+                    return _strTargetFullVersion[i];
                 }
             }
             return string.Empty;
@@ -475,7 +475,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetRelease[i].ToString();
+                    return _strTargetRelease[i];
                 }
             }
             return string.Empty;
@@ -490,7 +490,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetLanguage[i].ToString();
+                    return _strTargetLanguage[i];
                 }
             }
             return string.Empty;
@@ -505,7 +505,7 @@ namespace LanlaNo.Installer.Reg
             {
                 if (_strTargetRelease[i].Equals(strRelease))
                 {
-                    return _strTargetCode[i].ToString();
+                    return _strTargetCode[i];
                 }
             }
             return string.Empty;
@@ -519,7 +519,7 @@ namespace LanlaNo.Installer.Reg
             StringCollection strCol = new StringCollection();
             for (int i = 0; i < _strTargetRelease.Count; i++)
             {
-                strCol.Add(_strTargetCode[i].ToString());
+                strCol.Add(_strTargetCode[i]);
             }
             return strCol;
         }
@@ -532,7 +532,7 @@ namespace LanlaNo.Installer.Reg
             for (int i = 0; i < _strTargetRelease.Count; i++)
             {
                 // Each entry is code plus version, e.g. "ALVATOR" + "2022EN" gives "ALVATOR2022EN".
-                strCol.Add(_strTargetCode[i].ToString() + _strTargetVersion[i].ToString());
+                strCol.Add(_strTargetCode[i] + _strTargetVersion[i]);
             }
             return strCol;
         }
@@ -556,11 +556,11 @@ namespace LanlaNo.Installer.Reg
                     // by code plus version (e.g. "ACAD2020").
                     if (!_strTargetVersion[i].StartsWith("V"))
                     {
-                        strMachineTarget = _strTargetCode[i].ToString() + _strTargetVersion[i].ToString();
+                        strMachineTarget = _strTargetCode[i] + _strTargetVersion[i];
                     }
                     else
                     {
-                        strMachineTarget = _strTargetCode[i].ToString();
+                        strMachineTarget = _strTargetCode[i];
                     }
                     if (strMachineTarget == strInstallerTargets[j])
                     {
@@ -609,7 +609,7 @@ namespace LanlaNo.Installer.Reg
             StringCollection strCol = new StringCollection();
             for (int i = 0; i < _strTargetRelease.Count; i++)
             {
-                strCol.Add(_strTargetVersion[i].ToString());
+                strCol.Add(_strTargetVersion[i]);
             }
             return strCol;
         }
@@ -630,7 +630,7 @@ namespace LanlaNo.Installer.Reg
         {
             // Removes a trailing "EN", e.g. "2023EN" gives "2023", so English and other builds
             // show the same year.
-            if (_strTargetVersion[i].EndsWith(("EN")))
+            if (_strTargetVersion[i].EndsWith("EN"))
             {
                 return _strTargetVersion[i].Substring(0, _strTargetVersion[i].Length - 2);
             }
