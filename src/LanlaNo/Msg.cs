@@ -20,9 +20,7 @@ namespace LanlaNo
 
     public class AlvaTorMsgForm : Form
     {
-        #region Methods (1) 
-
-        // Public Methods (1) 
+        #region Methods
 
         public AlvaTorMsgForm()
         {

@@ -1,5 +1,3 @@
-using System.Reflection.Emit;
-
 namespace LanlaNo.Locale
 {
     /// <summary>
@@ -34,7 +32,7 @@ namespace LanlaNo.Locale
             get { return LanlaNo.Locale.AlvaTorMgd.IxreBex.DE.Common[3]; }
         }
 
-        /// <param name="i">liefert den Wert in der jewywilligen Sprache der Ressourcendatei</param>
+        /// <param name="i">liefert den Wert in der jeweiligen Sprache der Ressourcendatei</param>
         public static string Buehne(int i)
         {
             if (i == 0)
@@ -43,7 +41,7 @@ namespace LanlaNo.Locale
                 return LanlaNo.Locale.AlvaTorMgd.IxreBex.EN.Common[4];
         }
 
-        /// <param name="i">liefert den Wert in der jewywilligen Sprache der Ressourcendatei</param>
+        /// <param name="i">liefert den Wert in der jeweiligen Sprache der Ressourcendatei</param>
         public static string Traversen(int i)
         {
             if (i == 0)

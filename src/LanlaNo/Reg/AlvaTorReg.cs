@@ -11,7 +11,7 @@ using System.Collections.Generic;
 namespace LanlaNo.Reg
 {
     /// <summary>
-    /// Kelper für den Zugriff auf die Registry von AlvaTor
+    /// Helfer für den Zugriff auf die Registry von AlvaTor
     /// </summary>
     public static class AlvaTorReg
     {

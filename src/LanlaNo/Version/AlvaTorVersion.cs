@@ -29,7 +29,7 @@ namespace LanlaNo.Version
 
         #region Methods 
 
-        #region Calcutations
+        #region Calculations
 
         public static bool AlvaTor3()
         {

@@ -2,7 +2,6 @@ using LanlaNo.Reg;
 using LanlaNo.Version;
 using Microsoft.Win32;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace LanlaNo.path
 {
