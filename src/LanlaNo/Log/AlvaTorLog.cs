@@ -76,7 +76,7 @@ namespace LanlaNo.Log
         /// <summary>
         /// prefix written before each line
         /// </summary>
-        string _sl = AlvaTorEnv.dsl + AlvaTorEnv.s;
+        string _prefix = AlvaTorEnv.dsl + AlvaTorEnv.s;
         #endregion
         #region New session news and close log
         /// <summary>
@@ -108,7 +108,7 @@ namespace LanlaNo.Log
             // Without bAddPrefix, lines carry no prefix.
             if (!bAddPrefix)
             {
-                _sl = string.Empty;
+                _prefix = string.Empty;
             }
 
             // Started here, so the elapsed time in writeNewFooter counts from construction.
@@ -293,12 +293,12 @@ namespace LanlaNo.Log
             }
             if (m_bWriteToConsole)
             {
-                Console.WriteLine(_sl + strLogLine);
+                Console.WriteLine(_prefix + strLogLine);
             }
 
             if (m_log != null)
             {
-                m_log.WriteLine(_sl + strLogLine);
+                m_log.WriteLine(_prefix + strLogLine);
                 // Flushed after every line so the file holds everything written up to a crash.
                 m_log.Flush();
             }
@@ -344,13 +344,13 @@ namespace LanlaNo.Log
             //SAVE to global log
             if (m_bWriteToConsole)
             {
-                Console.WriteLine(_sl + strLogLine);
+                Console.WriteLine(_prefix + strLogLine);
             }
 
             //SAVE to personal log file
             if (m_log != null)
             {
-                m_log.WriteLine(_sl + strLogLine);
+                m_log.WriteLine(_prefix + strLogLine);
                 m_log.Flush();
             }
 
@@ -368,7 +368,7 @@ namespace LanlaNo.Log
         /// </summary>
         public void writeNewHeader(string strContent, int iNumberOfSeparators = 3, bool bAddSpace = false)
         {
-            writeSeperator(iNumberOfSeparators);
+            writeSeparator(iNumberOfSeparators);
             if (bAddSpace == true)
             {
                 write();
@@ -378,13 +378,13 @@ namespace LanlaNo.Log
             {
                 write();
             }
-            writeSeperator(iNumberOfSeparators);
+            writeSeparator(iNumberOfSeparators);
         }
 
 
         public void writeNewFooter(string strContent, int iNumberOfSeparators = 3, bool bStopWatch = true)
         {
-            writeSeperator(iNumberOfSeparators);
+            writeSeparator(iNumberOfSeparators);
             write();
             write(strContent);
             write();
@@ -395,7 +395,7 @@ namespace LanlaNo.Log
                 write("Elapsed Time --> " + _watch.Elapsed.ToString());
                 write();
             }
-            writeSeperator(iNumberOfSeparators);
+            writeSeparator(iNumberOfSeparators);
         }
 
 
@@ -477,7 +477,7 @@ namespace LanlaNo.Log
         {
             write("-------------------------------------------------------------------", bLead, bTrail);
         }
-        public void writeSeperator(int iNumberOfSeparators, bool bLead = false, bool bTrail = false)
+        public void writeSeparator(int iNumberOfSeparators, bool bLead = false, bool bTrail = false)
         {
             // bLead and bTrail apply to each separator line, so every line gets its own blank
             // lines.
