@@ -280,7 +280,7 @@ namespace LanlaNo.Log
             return strTimeStamp;
         }
         /// <summary>
-        /// Writes the given content to the defined loog
+        /// Writes the given content to the defined log
         /// </summary>
         /// <param name="strContent"></param>
         public void write(string strContent, bool bLead = false, bool bTrail = false)

@@ -616,7 +616,7 @@ namespace LanlaNo.Installer.Reg
         /// <summary>
         /// Get's targets size
         /// <para>
-        /// returns an interger containing the number of targets
+        /// returns an integer containing the number of targets
         /// </para>
         /// </summary>
         /// <returns>int</returns>
@@ -660,7 +660,7 @@ namespace LanlaNo.Installer.Reg
             return strCol;
         }
         /// <summary>
-        /// Get's the key path and all veriosn information
+        /// Get's the key path and all version information
         /// </summary>
         public string asGetRegKeyPathVersion(string strCheckedString,
                                              ref string strThisTargetPlatform,
